@@ -145,6 +145,7 @@ namespace readerurls
                     dgView.Rows[ind].Cells["dgcLink"].Value = buf.Trim();
                 }
             }
+            sr.Close();
         }
 
         private void bReplace_Click(object sender, EventArgs e)

@@ -63,8 +63,11 @@ namespace readerurls.Tests
             using (fReaderURLs form = new fReaderURLs())
             {
                 Press(form, "bReplace", ListFile("old.example"));
-                Press(form, "bReplace", ListFile("http://a.example/x", "  HTTP://A.example/X ", "b.example"));
+                string list = ListFile("http://a.example/x", "  HTTP://A.example/X ", "b.example");
+                Press(form, "bReplace", list);
                 Assert.Equal(new[] { "http://a.example/x", "b.example" }, Links(form));
+                // Once loaded, the list file is closed and can be edited again.
+                File.AppendAllText(list, "c.example");
 
                 Press(form, "bReplace", Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString()));
                 Assert.Equal(new[] { "http://a.example/x", "b.example" }, Links(form));
