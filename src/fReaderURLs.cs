@@ -102,7 +102,7 @@ namespace readerurls
 
         private void bAbout_Click(object sender, EventArgs e)
         {
-            CalmeDex ab = new CalmeDex();
+            fAbout ab = new fAbout();
             ab.ShowDialog();
         }
 

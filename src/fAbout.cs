@@ -6,9 +6,9 @@ namespace readerurls
     /// <summary>
     /// The About box: the program's name and version, and OK to close it.
     /// </summary>
-    public partial class CalmeDex : System.Windows.Forms.Form
+    public partial class fAbout : System.Windows.Forms.Form
     {
-        public CalmeDex()
+        public fAbout()
         {
             InitializeComponent();
         }
@@ -56,7 +56,7 @@ namespace readerurls
             this.bOK.TabIndex = 0;
             this.bOK.Text = "OK";
             // 
-            // CalmeDex
+            // fAbout
             // 
             this.AcceptButton = this.bOK;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -64,7 +64,7 @@ namespace readerurls
             this.ClientSize = new System.Drawing.Size(260, 100);
             this.Controls.Add(this.lName);
             this.Controls.Add(this.bOK);
-            this.Name = "CalmeDex";
+            this.Name = "fAbout";
             this.Text = "About";
             this.ResumeLayout(false);
 

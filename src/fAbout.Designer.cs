@@ -1,6 +1,6 @@
 namespace readerurls
 {
-    partial class CalmeDex
+    partial class fAbout
     {
         /// <summary>
         /// Designer variable used to keep track of non-visual components.
