@@ -33,7 +33,6 @@ namespace readerurls
             ts.Columns.Add("Name");
             ts.Columns.Add("FileName");
             history.Tables.Add(ts);
-            ts = null;
 
             // A history file that fails to parse is deleted, and a fresh one is written just
             // below, so startup continues with empty settings.
@@ -43,9 +42,8 @@ namespace readerurls
                 {
                     history.ReadXml(nameHistory);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    ex = null;
                     File.Delete(nameHistory);
                 }
             }
@@ -210,7 +208,7 @@ namespace readerurls
 
         public string Domain(string url)
         {
-            // get realm from sURL
+            // get realm from url
             string realm = "";
             int ntemp = 0;
             // Without "://" the host is taken from the start of the string; with it, from just
